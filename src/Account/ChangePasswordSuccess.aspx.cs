@@ -1,0 +1,12 @@
+using System;
+using System.Web.UI;
+
+namespace BP_V1.Account
+{
+    public partial class ChangePasswordSuccess : Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

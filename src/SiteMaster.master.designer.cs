@@ -1,0 +1,13 @@
+namespace BP_V1
+{
+    public partial class SiteMaster
+    {
+        protected global::System.Web.UI.WebControls.ContentPlaceHolder HeadContent;
+
+        protected global::System.Web.UI.WebControls.Label Label_Prihlaseny;
+
+        protected global::System.Web.UI.WebControls.Menu NavigationMenu;
+
+        protected global::System.Web.UI.WebControls.ContentPlaceHolder MainContent;
+    }
+}
