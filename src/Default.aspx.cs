@@ -20,7 +20,7 @@ namespace BP_V1 {
         }
         protected void GoToArchiv(Object sender, System.Web.UI.ImageClickEventArgs e)
         {
-            Response.Redirect(String.Format("~/Archiv.aspx", "_blank"));
+            Response.Redirect(String.Format("~/_Archiv.aspx", "_blank"));
         }
         protected void GoToNastavenia(Object sender, System.Web.UI.ImageClickEventArgs e)
         {
