@@ -149,7 +149,7 @@ namespace BP_V1
             DllConnectClient(FHandle);
             err = DllLastClientError(FHandle);
 
-            myConnection.ConnectionString = "Data Source=db-server.example\\SQLEXPRESS;Initial Catalog=SP_V1;User ID=Zendevik;Password=<password>";
+            myConnection.ConnectionString = LogovanieSQL;
 
             try
             {
