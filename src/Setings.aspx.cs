@@ -17,7 +17,7 @@ namespace BP_V1
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            System.IO.FileStream FS = new System.IO.FileStream("C:\\Users\\zendevik\\Documents\\Visual Studio 2010\\Projects\\BP_V1\\BP_V1\\ConectionString.config", System.IO.FileMode.Open);
+            System.IO.FileStream FS = new System.IO.FileStream(Server.MapPath("~/ConectionString.config"), System.IO.FileMode.Open);
             FS.Close();
         }
     }
