@@ -67,9 +67,9 @@ namespace BP_V1
             int odIndex = (int)(Session["TimeOD"] = DropDownList1.SelectedIndex);
             int doIndex = (int)(Session["TimeDO"] = DropDownList2.SelectedIndex);
 
-            // Both bounds are exclusive, so readings stamped exactly at the start or end hour are
-            // left out.
-            SqlDataSource1.SelectCommand = "SELECT * FROM [ArchyvTeploty] WHERE [Time] > @Od AND [Time] < @Do";
+            // Both bounds are inclusive, so readings stamped exactly at the start or end hour are
+            // shown.
+            SqlDataSource1.SelectCommand = "SELECT * FROM [ArchyvTeploty] WHERE [Time] >= @Od AND [Time] <= @Do";
             // Clearing first keeps Od and Do from being added twice when this handler runs again
             // on the same data source.
             SqlDataSource1.SelectParameters.Clear();
