@@ -10,7 +10,7 @@ public class AccountTests
 
     static bool SignedIn(Browser browser) => browser.Response.Headers.TryGetValues("Set-Cookie", out var cookies) && cookies.Any(c => c.StartsWith(".MONOAUTH=") && !c.StartsWith(".MONOAUTH=;"));
 
-    Browser Register(string name, string returnUrl)
+    static Browser Register(string name, string returnUrl)
     {
         var browser = new Browser();
         string path = "Account/Register.aspx?ReturnUrl=" + Uri.EscapeDataString(returnUrl);
@@ -22,7 +22,7 @@ public class AccountTests
         return browser;
     }
 
-    Browser LogIn(string name, string password)
+    static Browser LogIn(string name, string password)
     {
         var browser = new Browser();
         browser.Get("Account/Login.aspx");
