@@ -53,24 +53,19 @@ def error(message, number=50000):
 
 
 def read_value(data, pos):
-    """Reads one RPC parameter's TYPE_INFO and value; returns (value, next position)."""
+    """Reads one RPC parameter's TYPE_INFO and value, of the types the site sends; returns (value, next position)."""
     kind = data[pos]
-    if kind in (0xE7, 0xEF, 0xA7, 0xAF):  # nvarchar, nchar, varchar, char
-        pos += 8
-        size, = struct.unpack_from('<H', data, pos)
-        raw, pos = data[pos + 2:pos + 2 + size], pos + 2 + (0 if size == 0xFFFF else size)
-        return None if size == 0xFFFF else raw.decode('utf-16-le' if kind in (0xE7, 0xEF) else 'cp1252'), pos
-    if kind in (0x26, 0x68, 0x6D, 0x6F):  # intN, bitN, floatN, datetimeN
+    if kind == 0xE7:  # nvarchar: maximum length, collation, then the value's length and UTF-16 text
+        size, = struct.unpack_from('<H', data, pos + 8)
+        if size == 0xFFFF:
+            return None, pos + 10
+        return data[pos + 10:pos + 10 + size].decode('utf-16-le'), pos + 10 + size
+    if kind == 0x6F:  # datetimeN: maximum length, then the value's length, days since 1900 and 1/300 s ticks
         size = data[pos + 2]
-        raw, pos = data[pos + 3:pos + 3 + size], pos + 3 + size
         if size == 0:
-            return None, pos
-        if kind == 0x6F:
-            days, ticks = struct.unpack('<iI', raw)
-            return str(EPOCH + datetime.timedelta(days=days, milliseconds=round(ticks * 10 / 3))), pos
-        if kind == 0x6D:
-            return struct.unpack('<d' if size == 8 else '<f', raw)[0], pos
-        return int.from_bytes(raw, 'little', signed=True), pos
+            return None, pos + 3
+        days, ticks = struct.unpack_from('<iI', data, pos + 3)
+        return str(EPOCH + datetime.timedelta(days=days, milliseconds=round(ticks * 10 / 3))), pos + 3 + size
     raise ValueError(f'parameter type 0x{kind:02X} is not supported')
 
 
