@@ -24,10 +24,10 @@ namespace BP_V1
                 if (Calendar1.SelectedDate.ToString("yyyy") == "0001")
                 {
                     Od = (String)Session["OD"];
-                    Calendar1.SelectedDate = Convert.ToDateTime(Od);
+                    Calendar1.SelectedDate = DateTime.ParseExact(Od, "MM.dd.yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
                     Od = (String)Session["DO"];
-                    Calendar2.SelectedDate = Convert.ToDateTime(Od);
+                    Calendar2.SelectedDate = DateTime.ParseExact(Od, "MM.dd.yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
                     // The session holds the selected index, not the hour; the index is later added
                     // as hours to the date, so index 0 must be the 00:00 item.
@@ -58,9 +58,8 @@ namespace BP_V1
             SpustiT5(sender, e);
             SpustiT6(sender, e);
            
-            // The dates are stored as "MM.dd.yyyy" strings and read back in Page_Load with
-            // Convert.ToDateTime, so the two formats must stay compatible under the server
-            // culture.
+            // The dates are stored as "MM.dd.yyyy" strings and read back in Page_Load in that
+            // same format, whatever the server culture.
             string Od = (string)(Session["OD"] = Calendar1.SelectedDate.ToString("MM.dd.yyyy"));
             string Do = (string)(Session["DO"] = Calendar2.SelectedDate.ToString("MM.dd.yyyy"));
 
