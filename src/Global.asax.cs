@@ -91,10 +91,10 @@ namespace BP_V1
             System.IO.FileStream FS = new System.IO.FileStream("C:/SP_V1.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read);
 
             char Pom;
-            while ((ushort)(Pom = (char)FS.ReadByte()) != 13) LogovanieSQL += (Pom);
+            while ((ushort)(Pom = (char)FS.ReadByte()) != 13 && Pom != '\uffff') LogovanieSQL += (Pom);
                 FS.ReadByte();
 
-            while ((ushort)(Pom = (char)FS.ReadByte()) != 13) IP_PLC += Pom;
+            while ((ushort)(Pom = (char)FS.ReadByte()) != 13 && Pom != '\uffff') IP_PLC += Pom;
 
             FS.Close();
             
