@@ -1,6 +1,6 @@
 #!/bin/bash
 # Builds BP_V1 and its stand-ins and starts them, the site at http://127.0.0.1:8080/; stops them; runs the tests.
-# Usage: ./run.sh start | stop | test | plc [address=value ...]
+# Usage: ./run.sh start | stop | test | plc [address=value ...] | sqlserver [stop]
 set -eo pipefail
 cd "$(dirname "$0")"
 ROOT=$PWD
@@ -43,8 +43,7 @@ start)
     [ -f src/App_Data/aspnetdb.sqlite ] || sqlite3 src/App_Data/aspnetdb.sqlite < src/App_Data/aspnetdb.sql
     # Global reads C:/SP_V1.txt from the server's working folder: the connection string, then the PLC's address.
     printf '%s\r\n127.0.0.1\r\n' "$(sed -n 's/.*connectionString="\([^"]*\)".*/\1/p' src/ConectionString.config)" > "$RUN/C:/SP_V1.txt"
-    daemon sqlserver python3 stubs/sqlserver/sqlserver.py "$RUN/SP_V1.db" src/App_Data/SP_V1.sql
-    await 1433
+    "$0" sqlserver
     "$0" plc $SAMPLE
     cd "$RUN"
     LANG=C.UTF-8 LD_LIBRARY_PATH=$RUN daemon fastcgi fastcgi-mono-server4 "/applications=/:$ROOT/src/" /socket=tcp:127.0.0.1:9000
@@ -75,6 +74,12 @@ CONF
     ;;
 stop)
     for name in nginx fastcgi plc sqlserver; do halt $name; done
+    ;;
+sqlserver)
+    halt sqlserver
+    [ "$2" = stop ] && exit
+    daemon sqlserver python3 stubs/sqlserver/sqlserver.py "$RUN/SP_V1.db" src/App_Data/SP_V1.sql
+    await 1433
     ;;
 plc)
     halt plc

@@ -253,6 +253,7 @@ namespace BP_V1
                         catch (Exception e)
                         {
                             Chyba = e.ToString();
+                            NotErrDBConnection = myConnection.State == System.Data.ConnectionState.Open;
                         }
                     }
                     else
@@ -271,9 +272,23 @@ namespace BP_V1
                 else
                 {
                     System.Threading.Thread.Sleep(30000);
+                    DllDisconnectClient(FHandle);
                     Application["ModBus"] = FHandle = DllNewClient(IP_PLC, 502, 1);
                     DllConnectClient(FHandle);
                     err = DllLastClientError(FHandle);
+
+                    if (!NotErrDBConnection)
+                    {
+                        try
+                        {
+                            myConnection.Open();
+                            NotErrDBConnection = true;
+                        }
+                        catch (Exception e)
+                        {
+                            Chyba1 = e.ToString();
+                        }
+                    }
 
                 }
             }

@@ -9,6 +9,17 @@ public class MonitoringTests
 
     static string Color(string page, string id) => Regex.Match(page, $"id=\"ctl00_MainContent_{id}\" style=\"background-color:(\\w+)").Groups[1].Value;
 
+    // Established connections to the PLC stand-in's port 502 (01F6 in /proc/net/tcp).
+    static int PlcConnections() => File.ReadLines("/proc/net/tcp").Count(line =>
+        line.Split(' ', StringSplitOptions.RemoveEmptyEntries) is [_, _, var remote, "01", ..] && remote.EndsWith(":01F6"));
+
+    // Waits until the thread saves a reading stamped after this moment.
+    static void SavesAgain()
+    {
+        string now = Site.Sql("SELECT datetime('now', 'localtime')");
+        Site.Until(() => Site.Sql($"SELECT count(*) FROM Teploty WHERE [Time] > '{now}'"), n => n != "0");
+    }
+
     [Fact]
     public void PageShowsThePlcRegistersAndTheThreadSavesTheTemperatures()
     {
@@ -46,5 +57,33 @@ public class MonitoringTests
             return browser.Post("Monitoring.aspx", ("__EVENTTARGET", "ctl00$MainContent$Timer1"), ("__ASYNCPOST", "true"),
                 ("ctl00$MainContent$ScriptManager1", "ctl00$MainContent$UpdatePanel1|ctl00$MainContent$Timer1"));
         }, delta => Text(delta, "Label_Teplota_Vyvijaca_Par") == "30°C");
+    }
+
+    [Fact]
+    public void ThreadSavesAgainAfterTheDatabaseRestartsAndLeavesNoPlcConnectionOpen()
+    {
+        new Browser().Get("Monitoring.aspx");
+        SavesAgain();
+        int connections = PlcConnections();
+        Site.SqlServer();
+        SavesAgain();
+        Assert.Equal(connections, PlcConnections());
+    }
+
+    [Fact]
+    public void ThreadStartsFromASettingsFileWithoutAFinalLineEndAndWaitsForTheDatabase()
+    {
+        var browser = new Browser();
+        Site.Plc("7=215");
+        Site.Until(() => Text(browser.Get("Monitoring.aspx"), "Label_Okolie"), label => label.Contains("21.5°C"));
+        Site.SqlServer("stop");
+        File.WriteAllText(Site.Settings, File.ReadAllText(Site.Settings).TrimEnd());
+        Site.RestartApplication();
+        // The new application starts with 0°C and keeps it while it has no database.
+        Site.Until(() => Text(browser.Get("Monitoring.aspx"), "Label_Okolie"), label => label.Contains(" 0°C"));
+        // Longer than the 15 seconds for which SqlClient tries to open a connection.
+        Thread.Sleep(TimeSpan.FromSeconds(20));
+        Site.SqlServer();
+        SavesAgain();
     }
 }

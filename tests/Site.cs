@@ -31,6 +31,15 @@ public static class Site
     // Restarts the PLC stand-in with these holding registers (address=value).
     public static void Plc(params string[] registers) => Run(Path.Combine(Root, "run.sh"), ["plc", .. registers]);
 
+    // Restarts the SQL Server stand-in, or with "stop" only stops it.
+    public static void SqlServer(params string[] arguments) => Run(Path.Combine(Root, "run.sh"), ["sqlserver", .. arguments]);
+
+    // Global's settings file, C:/SP_V1.txt in the server's working folder.
+    public static readonly string Settings = Path.Combine(Root, "run/C:/SP_V1.txt");
+
+    // A changed Web.config makes the server start the application anew; Application_Start runs on the next request.
+    public static void RestartApplication() => File.SetLastWriteTimeUtc(Path.Combine(Root, "src/Web.config"), DateTime.UtcNow);
+
     // Asks again, for up to a minute, until the answer fits.
     public static T Until<T>(Func<T> ask, Func<T, bool> fits)
     {
