@@ -28,6 +28,7 @@ namespace BP_V1
             
             if (tabuluka.Count == 1)
             {
+                Application.Lock();
                 if ((bool)Application["loged"] == false && (bool)Session["loged"]==false)
                 {
                     Application["loged"] = true;
@@ -48,6 +49,7 @@ namespace BP_V1
                         }
                     }
                 }
+                Application.UnLock();
             }
             else
             {
