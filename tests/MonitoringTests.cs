@@ -13,11 +13,12 @@ public class MonitoringTests
     static int PlcConnections() => File.ReadLines("/proc/net/tcp").Count(line =>
         line.Split(' ', StringSplitOptions.RemoveEmptyEntries) is [_, _, var remote, "01", ..] && remote.EndsWith(":01F6"));
 
-    // Waits until the thread saves a reading stamped after this moment.
+    // Waits until the thread saves a reading stamped after this moment. It tries the database every half minute, and a
+    // try may first take a dead connection that the pages left in SqlClient's pool.
     static void SavesAgain()
     {
         string now = Site.Sql("SELECT datetime('now', 'localtime')");
-        Site.Until(() => Site.Sql($"SELECT count(*) FROM Teploty WHERE [Time] > '{now}'"), n => n != "0");
+        Site.Until(() => Site.Sql($"SELECT count(*) FROM Teploty WHERE [Time] > '{now}'"), n => n != "0", 120);
     }
 
     [Fact]

@@ -40,11 +40,11 @@ public static class Site
     // A changed Web.config makes the server start the application anew; Application_Start runs on the next request.
     public static void RestartApplication() => File.SetLastWriteTimeUtc(Path.Combine(Root, "src/Web.config"), DateTime.UtcNow);
 
-    // Asks again, for up to a minute, until the answer fits.
-    public static T Until<T>(Func<T> ask, Func<T, bool> fits)
+    // Asks again, for up to a minute or the seconds given, until the answer fits.
+    public static T Until<T>(Func<T> ask, Func<T, bool> fits, int seconds = 60)
     {
         T answer = ask();
-        for (var clock = Stopwatch.StartNew(); !fits(answer) && clock.Elapsed.TotalSeconds < 60; answer = ask())
+        for (var clock = Stopwatch.StartNew(); !fits(answer) && clock.Elapsed.TotalSeconds < seconds; answer = ask())
             Thread.Sleep(500);
         Assert.True(fits(answer), $"still not so: {answer}");
         return answer;
