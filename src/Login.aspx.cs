@@ -24,16 +24,16 @@ namespace BP_V1
             SqlDataSource_Login.SelectParameters.Clear();
             SqlDataSource_Login.SelectParameters.Add("Meno", TextBox_MENO.Text);
             SqlDataSource_Login.SelectParameters.Add("Heslo", TextBox_HESLO.Text);
-            DataView tabuluka = ((DataView)SqlDataSource_Login.Select(DataSourceSelectArguments.Empty));
+            DataView tabulka = (DataView)SqlDataSource_Login.Select(DataSourceSelectArguments.Empty);
             
-            if (tabuluka.Count == 1)
+            if (tabulka.Count == 1)
             {
                 Application.Lock();
-                if ((bool)Application["loged"] == false && (bool)Session["loged"]==false)
+                if ((bool)Application["Loged"] == false && (bool)Session["loged"]==false)
                 {
-                    Application["loged"] = true;
+                    Application["Loged"] = true;
                     Session["loged"] = true;
-                    Application["loged_Name"] = (string)TextBox_MENO.Text;
+                    Application["Loged_Name"] = TextBox_MENO.Text;
                     
                     Label_ERR_MSG.Visible = false;
                     Button_Login.BackColor = Color.Green;
@@ -65,7 +65,7 @@ namespace BP_V1
             if((bool)Session["loged"] )
             {
                 Session["loged"] = false;
-                Application["loged"] = false;
+                Application["Loged"] = false;
                 Button_Login.BackColor = Color.Silver;
                 Label_ERR_MSG.Visible = false;
             }
