@@ -91,10 +91,10 @@ namespace BP_V1
             System.IO.FileStream FS = new System.IO.FileStream("C:/SP_V1.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read);
 
             char Pom;
-            while ((ushort)(Pom = (char)FS.ReadByte()) != 13 && Pom != '\uffff') LogovanieSQL += (Pom);
+            while ((Pom = (char)FS.ReadByte()) != 13 && Pom != '\uffff') LogovanieSQL += Pom;
                 FS.ReadByte();
 
-            while ((ushort)(Pom = (char)FS.ReadByte()) != 13 && Pom != '\uffff') IP_PLC += Pom;
+            while ((Pom = (char)FS.ReadByte()) != 13 && Pom != '\uffff') IP_PLC += Pom;
 
             FS.Close();
             
@@ -202,7 +202,7 @@ namespace BP_V1
                         Application["LimitLevel3"] = !(Values[22] % 256 == 0);
                         Application["LimitLevel4"] = !(Values[22] / 256 == 0);
                         
-                        Application["PushButtonU "] = !(Values[30] % 256 == 0);
+                        Application["PushButtonU"] = !(Values[30] % 256 == 0);
                         Application["PushButtonD"] = !(Values[30] / 256 == 0);
                         Application["Solen"] = !(Values[31] % 256 == 0);
                         Application["PumpC"] = !(Values[31] / 256 == 0);
@@ -214,7 +214,7 @@ namespace BP_V1
                         Application["FridgeBlocking"] = !(Values[34] % 256 == 0);
                         Application["LedU"] = !(Values[34] / 256 == 0);
                         Application["LedD"] = !(Values[35] % 256 == 0);
-                        Application["Acousfic"] = !(Values[35] / 256 == 0);
+                        Application["Acoustic"] = !(Values[35] / 256 == 0);
                         
                         Application["Model"] = !(Values[36] % 256 == 0);                        
                         Application["SafetyState"] = (byte)(Values[36] / 256);
@@ -232,15 +232,11 @@ namespace BP_V1
                             {
                                 myCommand.CommandText = "INSERT INTO Teploty Values (@Cas, @T1, @T2, @T3, @T4, @T5, @T6 , @T7)";
 
-                                string datum;
-                                
-                                     datum = System.DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss");
-
-                                     myCommand.Parameters.AddWithValue("@Cas", datum);
+                                     myCommand.Parameters.AddWithValue("@Cas", System.DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss"));
 
                                      myCommand.Parameters.AddWithValue("@T1", Application["TMP0"]);
                                      myCommand.Parameters.AddWithValue("@T2", Application["TMP1"]);
-                                     myCommand.Parameters.AddWithValue("@T3", Application["TMP2"]); ;
+                                     myCommand.Parameters.AddWithValue("@T3", Application["TMP2"]);
                                      myCommand.Parameters.AddWithValue("@T4", Application["TMP3"]);
                                      myCommand.Parameters.AddWithValue("@T5", Application["TMP4"]);
                                      myCommand.Parameters.AddWithValue("@T6", Application["TMP5"]);
