@@ -37,7 +37,7 @@ namespace BP_V1
 
             Chart1.Legends.Add("pokus");
             SqlDataSource1.SelectCommand = "SELECT * FROM [ArchyvTeploty] WHERE [Time] > '" + "4.28.1991 00:00:00" + "' AND [Time] < '" + "4.28.1991 01:00:00" + "'";
-            DataView oView = (DataView)SqlDataSource1.Select(DataSourceSelectArguments.Empty);
+            SqlDataSource1.Select(DataSourceSelectArguments.Empty);
 
 
         }
@@ -60,8 +60,8 @@ namespace BP_V1
            
             // The dates are stored as "MM.dd.yyyy" strings and read back in Page_Load in that
             // same format, whatever the server culture.
-            string Od = (string)(Session["OD"] = Calendar1.SelectedDate.ToString("MM.dd.yyyy"));
-            string Do = (string)(Session["DO"] = Calendar2.SelectedDate.ToString("MM.dd.yyyy"));
+            Session["OD"] = Calendar1.SelectedDate.ToString("MM.dd.yyyy");
+            Session["DO"] = Calendar2.SelectedDate.ToString("MM.dd.yyyy");
 
             int odIndex = (int)(Session["TimeOD"] = DropDownList1.SelectedIndex);
             int doIndex = (int)(Session["TimeDO"] = DropDownList2.SelectedIndex);
@@ -76,7 +76,7 @@ namespace BP_V1
             // on that day.
             SqlDataSource1.SelectParameters.Add("Od", DbType.DateTime, Calendar1.SelectedDate.AddHours(odIndex).ToString());
             SqlDataSource1.SelectParameters.Add("Do", DbType.DateTime, Calendar2.SelectedDate.AddHours(doIndex).ToString());
-            DataView oView = (DataView)SqlDataSource1.Select(DataSourceSelectArguments.Empty);
+            SqlDataSource1.Select(DataSourceSelectArguments.Empty);
            
         }
 
@@ -171,11 +171,11 @@ namespace BP_V1
         /// </summary>
         protected void zmena1(object sender, EventArgs e)
         {
-            int odIndex = (int)(Session["TimeOD"] = DropDownList1.SelectedIndex);
+            Session["TimeOD"] = DropDownList1.SelectedIndex;
         }
         protected void zmena2(object sender, EventArgs e)
         {
-            int odIndex = (int)(Session["TimeDO"] = DropDownList2.SelectedIndex);
+            Session["TimeDO"] = DropDownList2.SelectedIndex;
         }
     }
 }
