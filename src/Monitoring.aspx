@@ -13,7 +13,7 @@
         Zásobník fridexu: <asp:Label ID="Label_Teplota_Zasobniku_Fridexu" runat="server" />
     </ContentTemplate></asp:UpdatePanel>
     <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate>
-        <asp:Image ID="Image_Vyvyjac_Hladina" runat="server" ImageUrl="~/Images/blank.png" AlternateText="hladina" />
+        <asp:Image ID="Image_Vyvijac_Hladina" runat="server" ImageUrl="~/Images/blank.png" AlternateText="hladina" />
         Vyvíjač pary: <asp:Label ID="Label_Teplota_Vyvijaca_Par" runat="server" />
         <asp:Label ID="Label_Pretlak_Vyvijac" runat="server" ForeColor="Red" Text="Pretlak!" />
     </ContentTemplate></asp:UpdatePanel>
@@ -38,7 +38,7 @@
         Čerpadlo vody: <asp:Button ID="Button_cerpadlo_voda_OFF" runat="server" Text="OFF" /><asp:Button ID="Button_cerpadlo_voda_ON" runat="server" Text="ON" />
     </ContentTemplate></asp:UpdatePanel>
     <asp:UpdatePanel ID="UpdatePanel9" runat="server"><ContentTemplate>
-        Čerpadlo fridexu: <asp:Button ID="Button_Cerpadlo_Fricex_OFF" runat="server" Text="OFF" /><asp:Button ID="Button_Cerpadlo_Fridex_ON" runat="server" Text="ON" />
+        Čerpadlo fridexu: <asp:Button ID="Button_Cerpadlo_Fridex_OFF" runat="server" Text="OFF" /><asp:Button ID="Button_Cerpadlo_Fridex_ON" runat="server" Text="ON" />
     </ContentTemplate></asp:UpdatePanel>
     <asp:UpdatePanel ID="UpdatePanel10" runat="server"><ContentTemplate>
         <asp:Label ID="Label_LOhrievac" runat="server" Text="Ľavý ohrievač:" />

@@ -24,7 +24,7 @@ namespace BP_V1
             Label_Okolie.Text = "Teplota Okolia je: " + Convert.ToString(Application["TMP6"]) + "°C     "+ Application["PLC_OK"].ToString();
             Label_Vystupna_cast_uroven.Text= Convert.ToString(Application["LVL"]) + "%";
 
-            Image_Vyvyjac_Hladina.Visible = !(bool)Application["LimitLevel2"];
+            Image_Vyvijac_Hladina.Visible = !(bool)Application["LimitLevel2"];
             Image_Zasobnik_Hladina.Visible = !(bool)Application["LimitLevel3"];
             Image_Produkt_Hladina.Visible = !(bool)Application["LimitLevel4"];
 
@@ -58,12 +58,12 @@ namespace BP_V1
             if ((bool)Application["PumpC"])
             {
                 Button_Cerpadlo_Fridex_ON.BackColor = System.Drawing.Color.Green;
-                Button_Cerpadlo_Fricex_OFF.BackColor = System.Drawing.Color.Silver;
+                Button_Cerpadlo_Fridex_OFF.BackColor = System.Drawing.Color.Silver;
             }
             else
             {
                 Button_Cerpadlo_Fridex_ON.BackColor = System.Drawing.Color.Silver;
-                Button_Cerpadlo_Fricex_OFF.BackColor = System.Drawing.Color.Red;
+                Button_Cerpadlo_Fridex_OFF.BackColor = System.Drawing.Color.Red;
             }
 
             if ((bool)Application["Solen"])

@@ -18,7 +18,7 @@ namespace BP_V1
 
         protected global::System.Web.UI.UpdatePanel UpdatePanel3;
 
-        protected global::System.Web.UI.WebControls.Image Image_Vyvyjac_Hladina;
+        protected global::System.Web.UI.WebControls.Image Image_Vyvijac_Hladina;
 
         protected global::System.Web.UI.WebControls.Label Label_Teplota_Vyvijaca_Par;
 
@@ -60,7 +60,7 @@ namespace BP_V1
 
         protected global::System.Web.UI.UpdatePanel UpdatePanel9;
 
-        protected global::System.Web.UI.WebControls.Button Button_Cerpadlo_Fricex_OFF;
+        protected global::System.Web.UI.WebControls.Button Button_Cerpadlo_Fridex_OFF;
 
         protected global::System.Web.UI.WebControls.Button Button_Cerpadlo_Fridex_ON;
 

@@ -37,10 +37,10 @@ public class MonitoringTests
         Assert.Equal("0.66%", Text(page, "Label_Vystupna_cast_uroven"));
         Assert.Equal("0.52kPa", Text(page, "Label_Tlak_V_Destilacnej_Banke"));
         // Register 32: its high byte runs the coolant pump, its low byte (the valve) is clear.
-        Assert.Equal(("Green", "Silver"), (Color(page, "Button_Cerpadlo_Fridex_ON"), Color(page, "Button_Cerpadlo_Fricex_OFF")));
+        Assert.Equal(("Green", "Silver"), (Color(page, "Button_Cerpadlo_Fridex_ON"), Color(page, "Button_Cerpadlo_Fridex_OFF")));
         Assert.Equal(("Silver", "Red"), (Color(page, "Button_Ventil_ON"), Color(page, "Button_Ventil_OFF")));
         // Register 22's high byte is the boiler's level limit; register 23 (the tank's) is clear.
-        Assert.DoesNotContain("Image_Vyvyjac_Hladina", page);
+        Assert.DoesNotContain("Image_Vyvijac_Hladina", page);
         Assert.Contains("Image_Zasobnik_Hladina", page);
 
         Site.Until(() => Site.Sql("SELECT count(*) FROM Teploty WHERE T1 = 21.5 AND T2 = 18 AND T7 = 19.9 AND [Time] > datetime('now', 'localtime', '-1 minute')"), n => n != "0");
